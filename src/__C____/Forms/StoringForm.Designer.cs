@@ -335,7 +335,7 @@ namespace Storing
             this.ClientSize = new System.Drawing.Size(638, 455);
             this.Controls.Add(this.panelMain1);
             this.Name = "StoringForm";
-            this.Text = "На склад";
+            this.Text = "На складе";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.Resize += new System.EventHandler(this.Form_Resize);
             this.Closing += new System.ComponentModel.CancelEventHandler(this.Form_Closing);

@@ -269,7 +269,7 @@ namespace Storing
                         if (barcode != null)
                         {
                             Offering.Barcode = barcode;
-                            FillControlsByOfferingCode(Offering.Barcode);
+                            FillControlsByOffering(Offering);
                         }
                     })
                     .SetOnCloseHandler(() =>
@@ -582,7 +582,7 @@ namespace Storing
 		{
 			try
 			{
-				SetStatus(string.Format(Resources.TasksPageNo, page));
+				SetStatus(string.Format(Resources.TasksPageNo, page, processor.TasksPagesCount));
 				List<ListHeader> headers = new List<ListHeader>();
 				List<ListItem> items = new List<ListItem>();
 
