@@ -101,9 +101,8 @@ namespace StoringServer
 
 			Server server = new Server(address, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.json"));
 			server.Start();
-			Console.WriteLine("Storing server stand-in listens on {0}; Enter stops it.", address);
-			Console.ReadLine();
-			server.Stop();
+			Console.WriteLine("Storing server stand-in listens on {0}", address);
+			Thread.Sleep(Timeout.Infinite);
 		}
 
 		public void Start()
