@@ -155,6 +155,7 @@ namespace StoringServer
 
 				byte[] body = Encoding.UTF8.GetBytes(answer.ToString(Formatting.None));
 				context.Response.ContentType = "application/json; charset=utf-8";
+				context.Response.KeepAlive = false;
 				context.Response.OutputStream.Write(body, 0, body.Length);
 				context.Response.Close();
 			}

@@ -41,14 +41,28 @@ namespace Storing.Tests
 			StartServer();
 			Console.SetIn(scans);
 			ManualResetEventSlim shown = new ManualResetEventSlim();
+			Exception failure = null;
 			ui = new Thread(() =>
 			{
-				Form = new StoringForm();
-				Form.Shown += (sender, e) => shown.Set();
-				Application.Run(Form);
+				try
+				{
+					Form = new StoringForm();
+					Form.Shown += (sender, e) => shown.Set();
+					Application.Run(Form);
+				}
+				catch (Exception ex)
+				{
+					failure = ex;
+					shown.Set();
+				}
 			});
 			ui.Start();
-			Assert.True(shown.Wait(Patience), "the window did not show");
+
+			if (!shown.Wait(Patience) || failure != null)
+			{
+				Server.Stop();
+				throw new InvalidOperationException("the window did not show", failure);
+			}
 		}
 
 		public void StartServer()
@@ -71,6 +85,32 @@ namespace Storing.Tests
 		public string Text(string control)
 		{
 			return Ui(() => Field<Control>(control).Text);
+		}
+
+		public string Status()
+		{
+			return Ui(() => Form.Controls["labelStatus"].Text);
+		}
+
+		/// <summary>
+		/// The rows of the list in the grid or in the barcode editor.
+		/// </summary>
+		public ListView List(string control)
+		{
+			return Ui(() => Field<Control>(control).Controls.OfType<ListView>().First());
+		}
+
+		/// <summary>
+		/// Waits until the offering's fields are filled and the total box takes the quantity.
+		/// </summary>
+		public void WaitForOffering(string name)
+		{
+			WaitFor(() => Field<Control>("labelOffering").Text == name && Field<Control>("textBoxTotalQuantity").Focused, name);
+		}
+
+		public string GridTitle()
+		{
+			return Ui(() => Field<KTCommon.Controls.GridView>("gridView").Title);
 		}
 
 		public bool Visible(string control)
@@ -113,7 +153,7 @@ namespace Storing.Tests
 
 			while (!Ui(condition))
 			{
-				Assert.True(DateTime.Now < end, "waited in vain for " + what);
+				Assert.True(DateTime.Now < end, "waited in vain for " + what + string.Concat(OpenBoxes().Select(box => "; box: " + Describe(box))));
 				Thread.Sleep(50);
 			}
 		}
@@ -133,9 +173,8 @@ namespace Storing.Tests
 			}
 
 			answered.Add(box);
-			string text = box.Text + "\n" + box.GetType().GetProperty("UIAMessage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
 			box.BeginInvoke((Action)(() => box.DialogResult = answer));
-			return text;
+			return Describe(box);
 		}
 
 		/// <summary>
@@ -152,7 +191,7 @@ namespace Storing.Tests
 		{
 			Type(code);
 			Key(Keys.Return);
-			WaitFor(() => Field<Control>("textBoxTotalQuantity").Enabled, "the offering " + code);
+			WaitFor(() => Field<Control>("textBoxTotalQuantity").Focused, "the offering " + code);
 		}
 
 		private Control Focused()
@@ -163,6 +202,11 @@ namespace Storing.Tests
 				focused = ((ContainerControl)focused).ActiveControl;
 
 			return focused;
+		}
+
+		private static string Describe(Form box)
+		{
+			return box.Text + "\n" + box.GetType().GetProperty("UIAMessage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
 		}
 
 		private static List<Form> OpenBoxes()
