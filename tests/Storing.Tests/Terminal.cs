@@ -36,6 +36,12 @@ namespace Storing.Tests
 		public StoringServer.Server Server { get; private set; }
 		public StoringForm Form { get; private set; }
 
+		static Terminal()
+		{
+			// the server stand-in shares this process's thread pool with xunit and the program's calls
+			ThreadPool.SetMinThreads(64, 64);
+		}
+
 		public Terminal()
 		{
 			StartServer();
