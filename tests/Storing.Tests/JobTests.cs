@@ -115,7 +115,7 @@ namespace Storing.Tests
 				terminal.OpenOffering("14820000000021");
 				terminal.Type("13");
 				Assert.Equal(Color.Red, terminal.Ui(() => terminal.Field<Control>("textBoxTotalQuantity").BackColor));
-				terminal.Ui(() => terminal.Field<Control>("textBoxQuantity").Focus());
+				terminal.Click("textBoxQuantity");
 				terminal.Type("2");
 				Assert.Equal("12", terminal.Text("textBoxTotalQuantity"));
 				terminal.Key(Keys.Return);

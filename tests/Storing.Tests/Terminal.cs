@@ -148,6 +148,14 @@ namespace Storing.Tests
 			Ui(() => Focused().Text = text);
 		}
 
+		/// <summary>
+		/// Clicks into a box: it takes the focus.
+		/// </summary>
+		public void Click(string control)
+		{
+			Ui(() => Field<Control>(control).Focus());
+		}
+
 		public void Scan(string code)
 		{
 			scans.Lines.Add(code);
