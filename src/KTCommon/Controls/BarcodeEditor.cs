@@ -99,6 +99,9 @@ namespace KTCommon.Controls
 				Bounds = new Rectangle(parent.Width / 10, parent.Height / 10, parent.Width * 4 / 5, parent.Height * 4 / 5);
 				Visible = true;
 				BringToFront();
+				// as in GridView: Mono shows the column headers again only when the view is laid out anew
+				listView.View = View.List;
+				listView.View = View.Details;
 				textBoxCode.Focus();
 			});
 		}

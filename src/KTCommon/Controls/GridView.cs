@@ -155,6 +155,9 @@ namespace KTCommon.Controls
 			{
 				Visible = true;
 				BringToFront();
+				// Mono leaves the column headers blank once the list was hidden: laying the view out anew shows them
+				listView.View = View.List;
+				listView.View = View.Details;
 
 				if (listView.Items.Count > 0)
 				{
