@@ -187,8 +187,10 @@ namespace Storing.Tests
 			}
 
 			answered.Add(box);
+			string text = Describe(box);
 			box.BeginInvoke((Action)(() => box.DialogResult = answer));
-			return Describe(box);
+			WaitFor(() => !box.Visible, "the box to close");
+			return text;
 		}
 
 		/// <summary>
