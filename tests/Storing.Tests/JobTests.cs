@@ -39,7 +39,7 @@ namespace Storing.Tests
 				terminal.Key(Keys.Return);
 				Assert.True(terminal.Visible("gridView"));
 				terminal.TakeTask();
-				Assert.Equal("Сторинг :: 000101", terminal.Ui(() => terminal.Form.Text));
+				Assert.Equal("000101 :: ТОВ Ромашка", terminal.Ui(() => terminal.Form.Text));
 				Assert.Equal("K-01", terminal.Text("textBoxBucketSlot"));
 			}
 		}
@@ -59,7 +59,7 @@ namespace Storing.Tests
 				terminal.Key(Keys.Left);
 				terminal.Key(Keys.Down);
 				terminal.Key(Keys.Return);
-				terminal.WaitFor(() => terminal.Form.Text == "Сторинг :: 000102", "the second task");
+				terminal.WaitFor(() => terminal.Form.Text == "000102 :: ФОП Петренко", "the second task");
 			}
 		}
 
@@ -171,10 +171,14 @@ namespace Storing.Tests
 				terminal.Key(Keys.Return);
 				terminal.Type("12");
 				terminal.Key(Keys.Return);
+				terminal.Scan("4820000000088");
+				terminal.WaitFor(() => terminal.Field<Control>("barcodeEditor").Controls.OfType<TextBox>().Any(box => box.Focused && box.Text == "1"), "the scanned barcode");
+				terminal.Type("6");
+				terminal.Key(Keys.Return);
 				terminal.Key(Keys.F5);
 				terminal.WaitFor(() => !terminal.Field<Control>("barcodeEditor").Visible, "the saved barcodes");
-				Assert.Equal("4820000000099", terminal.Text("textBoxOfferingCode"));
-				Assert.Equal("12", terminal.Text("textBoxQuantifier"));
+				Assert.Equal("4820000000088", terminal.Text("textBoxOfferingCode"));
+				Assert.Equal("6", terminal.Text("textBoxQuantifier"));
 				terminal.Key(Keys.Escape);
 				terminal.Key(Keys.Escape);
 				terminal.OpenOffering("4820000000099");

@@ -16,7 +16,7 @@ namespace Storing.Tests
 				terminal.Key(Keys.Return);
 				terminal.Key(Keys.Down);
 				terminal.Key(Keys.Return);
-				terminal.WaitFor(() => terminal.Form.Text == "Создать ресерв :: 000201", "the complectation task");
+				terminal.WaitFor(() => terminal.Form.Text == "000201 :: ТОВ Ромашка", "the complectation task");
 				terminal.Key(Keys.Escape);
 				terminal.WaitFor(() => terminal.Form.Text == "На складе", "the task dropped");
 				terminal.Key(Keys.Return);

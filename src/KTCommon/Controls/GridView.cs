@@ -37,7 +37,8 @@ namespace KTCommon.Controls
 
 	/// <summary>
 	/// A hidden panel with a title and a list. Enter on a row hides it and calls the select handlers
-	/// with the row's id (its first column) and index; Escape hides it; other keys go to the key handler.
+	/// with the row's id (its first column) and its index in the items set; Escape hides it; other keys go
+	/// to the key handler.
 	/// </summary>
 	public class GridView : UserControl
 	{
@@ -131,6 +132,7 @@ namespace KTCommon.Controls
 
 					ListViewItem row = new ListViewItem(texts);
 					row.ForeColor = item.ForeColor;
+					row.Tag = items.IndexOf(item);
 					listView.Items.Add(row);
 				}
 			});
@@ -230,8 +232,8 @@ namespace KTCommon.Controls
 					if (listView.SelectedIndices.Count == 0)
 						break;
 
-					int index = listView.SelectedIndices[0];
-					string id = listView.Items[index].Text;
+					int index = (int)listView.SelectedItems[0].Tag;
+					string id = listView.SelectedItems[0].Text;
 					Action<string> onSelectId = selectIdHandler;
 					Action<int> onSelectIndex = selectIndexHandler;
 					HideControl();

@@ -135,7 +135,7 @@ namespace KTCommon.v2
 
 			if (Fetch("GetBucketSlot", new { TaskID }, out answer))
 			{
-				storeTask = answer.Task;
+				UpdateTaskStatus(answer.Task);
 				BucketSlot = answer.BucketSlot;
 			}
 			else

@@ -78,7 +78,7 @@ namespace Storing
                 return;
             }
 
-            if (!splashInputExt.IsVisible)
+            if (!splashInputExt.IsVisible && !(barcodeEditor.IsVisible && barcodeEditor.IsTextBoxFocused))
             {
                 if (Offering != null)
                     GetOfferingWithAddToBucketSlot(barcode);
