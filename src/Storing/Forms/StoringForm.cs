@@ -1005,7 +1005,7 @@ namespace Storing
 						ShowTaskTypeSelector();
 						break;
 					}
-					else if (textBoxOfferingCode.Equals((Control)sender))
+					else if (textBoxOfferingCode.Equals(sender))
 					{
                         if (Offering == null && string.IsNullOrEmpty(Utils.GetText(textBoxOfferingCode)))
 						{
@@ -1026,7 +1026,7 @@ namespace Storing
                         new Thread(() => { GetOfferingByCode(Utils.GetText(textBoxOfferingCode)); }).Start();
 					}
 					
-					if(textBoxQuantity.Equals((Control)sender) || textBoxTotalQuantity.Equals((Control)sender))
+					if(textBoxQuantity.Equals(sender) || textBoxTotalQuantity.Equals(sender))
 					{
 						if (!string.IsNullOrEmpty(Utils.GetText(textBoxQuantity)) &&
 							!string.IsNullOrEmpty(Utils.GetText(textBoxTotalQuantity)))
@@ -1035,7 +1035,7 @@ namespace Storing
 						}
 					}
 
-					if (textBoxDescription.Equals((Control)sender) && (IsFullOffering || processor.StoreTask.Status.Equals(TaskStatus.Storing)))
+					if (textBoxDescription.Equals(sender) && (IsFullOffering || processor.StoreTask.Status.Equals(TaskStatus.Storing)))
 					{
 						ShowHideControlsForRegularSlot(true);
 						break;
@@ -1043,7 +1043,7 @@ namespace Storing
 
 					break;
 				case Keys.Escape:
-					if (this.Equals((Control)sender) ||
+					if (this.Equals(sender) ||
 						string.IsNullOrEmpty(Utils.GetText((TextBox)sender)))
 					{
 						if (Offering != null)
