@@ -111,13 +111,13 @@ namespace KTCommon.v2
 		}
 
 		/// <summary>
-		/// Raises OnStoreTaskListChanged with n pages of tasks from the page given.
+		/// Raises OnStoreTaskListChanged with the tasks of as many pages as pages says, from the page given.
 		/// </summary>
-		public void GetTasksList(int page, int n = 1)
+		public void GetTasksList(int page, int pages = 1)
 		{
 			TasksPage tasksPage;
 
-			if (Fetch("GetTasksList", new { Page = page, Pages = n }, out tasksPage))
+			if (Fetch("GetTasksList", new { Page = page, Pages = pages }, out tasksPage))
 			{
 				TasksPagesCount = tasksPage.PagesCount;
 				StoreTaskListChanged(tasksPage.Tasks, ResultInfo);
